@@ -108,10 +108,11 @@ namespace UnityEngine
             foreach (var b in objects.ToList().SelectMany(Behaviours)) if (started.Add(b)) b.Send("Start");
             foreach (var b in objects.ToList().SelectMany(Behaviours)) b.Send("Update");
             foreach (var r in routines.ToList())
-                if (now >= r.at || !Live(r.owner.gameObject))
+                if (!Live(r.owner.gameObject)) routines.Remove(r);
+                else if (now >= r.at)
                 {
                     routines.Remove(r);
-                    if (Live(r.owner.gameObject)) Resume(r.owner, r.steps);
+                    Resume(r.owner, r.steps);
                 }
             foreach (var o in doomed) { o.destroyed = true; objects.Remove(o); }
             doomed.Clear();
