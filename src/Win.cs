@@ -9,6 +9,7 @@ public class Win : MonoBehaviour
 	public Text TextGameObject;
     private string text;
 	public int scene;
+	private bool won;
 
     void Start()
 	{
@@ -19,10 +20,10 @@ public class Win : MonoBehaviour
 
 	    void OnTriggerEnter2D(Collider2D col)
     {
-        if (col.gameObject.tag == "Player")
+        if (col.gameObject.tag == "Player" && !won)
         {
-            // Each Player entry starts a new coroutine, appending the message again and loading
-            // again.
+            // Only the first Player entry types the message and loads; later entries do nothing.
+            won = true;
             StartCoroutine(TextCoroutine());
         }
     }

@@ -195,7 +195,9 @@ public class Jobs
         Play(4);
         Assert.Equal("", Shown("WinText"));
         Meet("Survivor", "WinZone");
-        Play(2.7f);
+        Engine.Part(scene["Survivor"], scene["WinZone"]);
+        Meet("Survivor", "WinZone");
+        Play(2.6f);
         Assert.Equal("", Shown("WinText"));
         Play(0.7f);
         Assert.Equal("Свобода", Shown("WinText"));
