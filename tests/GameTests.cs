@@ -6,11 +6,11 @@ using UnityEngine.UI;
 using Xunit;
 
 // One class, so that the tests take the engine's shared state in turn.
-public class Jobs
+public class GameTests
 {
     Dictionary<string, GameObject> scene;
 
-    public Jobs() => Load(1);
+    public GameTests() => Load(1);
 
     void Load(int n)
     {
